@@ -191,18 +191,7 @@ namespace Rain.Lesson {
                     if (this.Location != newLocation)
                         this.Location = newLocation;
                 } else {
-                    // Centres on the working area supplied by the caller, falling back to the
-                    // primary screen's. For example, an area of 1920x1040 at (0,0) with a 560x333
-                    // form gives (680,353).
-                    Rectangle screenSize = Rectangle.Empty;
-                    if (RequestWorkingAreaAction != null) {
-                        screenSize = RequestWorkingAreaAction();
-                    } else {
-                        screenSize = SystemInformation.WorkingArea;
-                    }
-                    SetDesktopLocation((screenSize.Width - this.Width) / 2 + screenSize.Left,
-                        (screenSize.Height - this.Height) / 2 + screenSize.Top);
-
+                    CenterOnWorkingArea();
                 }
 
                 // Updated only after the switch succeeds. An exception leaves the previous index,
@@ -212,6 +201,30 @@ namespace Rain.Lesson {
 
             }
 
+        }
+
+        /// <summary>
+        /// Centres on the working area supplied by the caller, falling back to the primary
+        /// screen's. For example, an area of 1920x1040 at (0,0) with a 560x333 form gives
+        /// (680,353).
+        /// </summary>
+        private void CenterOnWorkingArea() {
+            Rectangle screenSize = Rectangle.Empty;
+            if (RequestWorkingAreaAction != null) {
+                screenSize = RequestWorkingAreaAction();
+            } else {
+                screenSize = SystemInformation.WorkingArea;
+            }
+            SetDesktopLocation((screenSize.Width - this.Width) / 2 + screenSize.Left,
+                (screenSize.Height - this.Height) / 2 + screenSize.Top);
+        }
+
+        /// <summary>
+        /// The host subscribes RequestWorkingAreaAction only after the constructor has placed the
+        /// first page, so the form is centred again once that area can be asked for.
+        /// </summary>
+        private void ClassroomChooser_Load(object sender, EventArgs e) {
+            CenterOnWorkingArea();
         }
 
         private void ClassroomChooser_FormClosing(object sender, FormClosingEventArgs e) {
@@ -298,8 +311,9 @@ namespace Rain.Lesson {
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ClassroomChooser_FormClosing);
+            this.Load += new System.EventHandler(this.ClassroomChooser_Load);
             this.ResumeLayout(false);
         }
     }

@@ -1,4 +1,3 @@
-using RainUtils;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -8,20 +7,13 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Rain.Data;
-using Rain.Data.General;
 using Rain.Data.Lesson;
-using Rain.Core;
-using Rain.Data.AC;
 using Rain.Conf;
 using Rain.Definations;
 using Newtonsoft.Json.Linq;
 
 using Newtonsoft.Json;
 using System.Drawing.Imaging;
-using Rain.Data.Resource;
-using RainForms.Controls;
-using Rain.Utils;
-using Rain.IM;
 
 namespace Rain.Lesson
 {
@@ -148,19 +140,19 @@ namespace Rain.Lesson
                 System.Globalization.CultureInfo cultureInfo = ResourcesManager.CurrentResourcesCulture;
 
                 OptionPanel.SuspendLayout();
-                this.CloneHelpPicBox.BeginInit();
+                ((ISupportInitialize)this.CloneHelpPicBox).BeginInit();
                 this.CloneHelpPanel.SuspendLayout();
                 this.TitleTBBackPanel.SuspendLayout();
                 this.ClassTBBackPanel.SuspendLayout();
                 this.CourseTBBackPanel.SuspendLayout();
-                this.StampPb.BeginInit();
+                ((ISupportInitialize)this.StampPb).BeginInit();
                 this.panel_SelectCloneClasses.SuspendLayout();
                 this.panel1_SelectCloneClassrooms.SuspendLayout();
                 this.panel2_SelectCloneClassrooms.SuspendLayout();
                 this.panel_CloneClassroomsScroll.SuspendLayout();
                 this.panel_CloneClassroomsReturn.SuspendLayout();
                 this.panel_ServerLogo.SuspendLayout();
-                this.pictureBox_ServerLogo.BeginInit();
+                ((ISupportInitialize)this.pictureBox_ServerLogo).BeginInit();
                 this.SuspendLayout();
 
                 int courseInd = -1;
@@ -285,13 +277,13 @@ namespace Rain.Lesson
 
                 this.OptionPanel.ResumeLayout(false);
                 this.OptionPanel.PerformLayout();
-                this.CloneHelpPicBox.EndInit();
+                ((ISupportInitialize)this.CloneHelpPicBox).EndInit();
                 this.CloneHelpPanel.ResumeLayout(false);
                 this.TitleTBBackPanel.ResumeLayout(false);
                 this.TitleTBBackPanel.PerformLayout();
                 this.ClassTBBackPanel.ResumeLayout(false);
                 this.CourseTBBackPanel.ResumeLayout(false);
-                this.StampPb.EndInit();
+                ((ISupportInitialize)this.StampPb).EndInit();
                 this.panel_SelectCloneClasses.ResumeLayout(false);
                 this.panel_SelectCloneClasses.PerformLayout();
                 this.panel1_SelectCloneClassrooms.ResumeLayout(false);
@@ -301,7 +293,7 @@ namespace Rain.Lesson
                 this.panel_CloneClassroomsReturn.PerformLayout();
                 this.panel_ServerLogo.ResumeLayout(false);
                 this.panel_ServerLogo.PerformLayout();
-                this.pictureBox_ServerLogo.EndInit();
+                ((ISupportInitialize)this.pictureBox_ServerLogo).EndInit();
                 this.ResumeLayout(false);
                 this.PerformLayout();
 
@@ -475,9 +467,9 @@ namespace Rain.Lesson
                                     else
                                     {
                                         form.Log("Reset ComboBox of my Courses.", LogLevel.INFO);
-                                        this.courseBox.DataSource = this.myCourse.Courses;
                                         this.courseBox.DisplayMember = "Name";
                                         this.courseBox.ValueMember = "ID";
+                                        this.courseBox.DataSource = this.myCourse.Courses;
                                         this.Tips.Text = RainData.Properties.Resources.String_LESSONCLASSROOM_TITLETEXT_CLASSROOMCHOOSER;
 
                                         this.ResetCourseBoxDropDownWidth();//增加logo以后key宽度可能会增加，调整一下。
@@ -787,9 +779,9 @@ namespace Rain.Lesson
                                 {
                                     form.Log("Set Default Classroom.", LogLevel.INFO);
 
-                                    this.classroomBox.DataSource = this.nullClassroom;
                                     this.classroomBox.DisplayMember = "Name";
                                     this.classroomBox.ValueMember = "ID";
+                                    this.classroomBox.DataSource = this.nullClassroom;
 
                                     this.ResetClassroomBoxDropDownWidth();
 
@@ -799,9 +791,9 @@ namespace Rain.Lesson
                                 {
                                     form.Log("Set Classroom Source.", LogLevel.INFO);
 
-                                    this.classroomBox.DataSource = course.Classrooms;
                                     this.classroomBox.DisplayMember = "Name";
                                     this.classroomBox.ValueMember = "ID";
+                                    this.classroomBox.DataSource = course.Classrooms;
 
                                     // The course's remembered classroom is selected when it has
                                     // one. Otherwise the first item stays selected.
@@ -1147,9 +1139,9 @@ namespace Rain.Lesson
                         this.myCourse.Courses.Insert(0, course);
                     }
 
-                    this.courseBox.DataSource = this.myCourse.Courses;
                     this.courseBox.DisplayMember = "Name";
                     this.courseBox.ValueMember = "ID";
+                    this.courseBox.DataSource = this.myCourse.Courses;
 
                     this.courseBox.SelectedItem = course;
                     this.okBtn.Enabled = true;
@@ -1870,7 +1862,7 @@ namespace Rain.Lesson
         /// </summary>
         private void SetAllNormal()
         {
-            Color clr = System.Windows.Forms.SystemColors.WindowText;
+            Color clr = System.Drawing.SystemColors.WindowText;
 
             for (int i = 0; i < CloneClassTreeView.Nodes.Count; i++)
             {

@@ -4,7 +4,6 @@ namespace Rain.Lesson
     using Rain;
     using Rain.Conf;
     using Rain.Data;
-    using Rain.Lesson._Lesson;
     using RainData;
     using System;
     using System.Collections.Generic;

@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace RainForms
+{
+    /// <summary>
+    /// The tree view of the product's dialogs.
+    /// </summary>
+    public class RainTreeView : TreeView
+    {
+    }
+}
