@@ -3,7 +3,9 @@ using System.Globalization;
 using System.Net;
 using System.Windows.Forms;
 using Rain;
+using Newtonsoft.Json;
 using Rain.Conf;
+using Rain.Data;
 using Rain.Data.Lesson;
 using Rain.Lesson;
 using Stubs;
@@ -21,11 +23,11 @@ namespace RainExample
         {
             if (args.Length == 0)
             {
-                Console.WriteLine("Usage: Example COURSES.json [CULTURE] [--bluetooth]");
+                Console.WriteLine("Usage: Example COURSES.json [CULTURE] [--bluetooth] [--new-classroom COURSE_ID]");
                 return 2;
             }
 
-            if (args.Length > 1 && args[1] != "--bluetooth")
+            if (args.Length > 1 && !args[1].StartsWith("--"))
             {
                 ResourcesManager.CurrentResourcesCulture = new CultureInfo(args[1]);
             }
@@ -51,6 +53,14 @@ namespace RainExample
                 chooser.SetAction_RequestNewClassroom(server.RequestNewClassroom);
                 chooser.SetAction_RequestNewLesson(server.RequestNewLesson);
                 chooser.SetAction_CheckPermission(server.CheckPermission);
+
+                int newClassroom = Array.IndexOf(args, "--new-classroom");
+                if (newClassroom > 0)
+                {
+                    // The host opens the new-classroom page for one of the courses that the server lists.
+                    CoursesRet courses = JsonConvert.DeserializeObject<CoursesRet>(server.RequestClassroomList().Response);
+                    chooser.ContentAction(ClassroomChooser.NEW_CLASSROOM, courses.data.Courses.Find(course => course.ID == args[newClassroom + 1]));
+                }
 
                 Console.WriteLine("DialogResult: " + chooser.ShowDialog());
                 RainLessonBase lesson = chooser.ActivingLesson;

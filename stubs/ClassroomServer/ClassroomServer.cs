@@ -111,7 +111,8 @@ namespace Stubs
         }
 
         /// <summary>
-        /// A pro course's classrooms are managed by its school, so adding one is forbidden.
+        /// Adds a classroom in front of the course's others, and the course remembers it. A pro
+        /// course's classrooms are managed by its school, so adding one is forbidden.
         /// </summary>
         public CallRet RequestNewClassroom(string courseID, string className)
         {
@@ -135,6 +136,7 @@ namespace Stubs
 
             _Classroom classroom = new _Classroom(NewID(), className);
             course.Classrooms.Insert(0, classroom);
+            course.CurrentClassroom = classroom;
             return Answer(0, null, new { Id = classroom.ID, CourseId = course.ID });
         }
 
