@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using NUnit.Framework;
+using Rain;
 using Rain.Lesson;
 using Stubs;
 
@@ -20,6 +21,17 @@ namespace Tests
         public static readonly string Build = Path.GetDirectoryName(typeof(Ui).Assembly.Location);
 
         public static readonly List<string> MessageBoxes = new List<string>();
+
+        /// <summary>
+        /// What each trial dialog showed: its title, its tips, whether the tips stand where the
+        /// title does, and whether it has a QR image.
+        /// </summary>
+        public static readonly List<string[]> TrialDialogs = new List<string[]>();
+
+        /// <summary>
+        /// The button that closes the trial dialog: "OKBtn" or "CancelBtn".
+        /// </summary>
+        public static string TrialDialogButton = "OKBtn";
 
         private static System.Windows.Forms.Timer closer;
 
@@ -49,6 +61,7 @@ namespace Tests
         public static void StartClosingMessageBoxes()
         {
             MessageBoxes.Clear();
+            TrialDialogs.Clear();
             if (closer == null)
             {
                 closer = new System.Windows.Forms.Timer { Interval = 50 };
@@ -67,6 +80,14 @@ namespace Tests
                         {
                             MessageBoxes.Add((string)text.GetValue(form));
                             form.Close();
+                        }
+
+                        if (form is PotTrialForm && form.Visible)
+                        {
+                            Label title = Field<Label>(form, "TitleLabel");
+                            Label tips = Field<Label>(form, "TipsLabel");
+                            TrialDialogs.Add(new[] { title.Text, tips.Text, (tips.Top == title.Top).ToString(), (Field<PictureBox>(form, "QRCodePicBox").Image != null).ToString() });
+                            Click(Field<Button>(form, TrialDialogButton));
                         }
                     }
                 };
@@ -113,6 +134,15 @@ namespace Tests
         public static T Page<T>(ClassroomChooser chooser, int index)
         {
             return (T)(object)Field<UserControl[]>(chooser, "pages")[index];
+        }
+
+        /// <summary>
+        /// Checks or unchecks a tree node as the user does, with the space key.
+        /// </summary>
+        public static void Check(TreeNode node)
+        {
+            node.TreeView.SelectedNode = node;
+            typeof(TreeView).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(node.TreeView, new object[] { new KeyEventArgs(Keys.Space) });
         }
 
         /// <summary>
