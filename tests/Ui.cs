@@ -33,6 +33,11 @@ namespace Tests
         /// </summary>
         public static string TrialDialogButton = "OKBtn";
 
+        /// <summary>
+        /// What the user does while the trial dialog is open, before it is read and closed.
+        /// </summary>
+        public static Action WhileTrialDialogIsOpen;
+
         private static System.Windows.Forms.Timer closer;
 
         public static string Data(string name)
@@ -84,6 +89,11 @@ namespace Tests
 
                         if (form is PotTrialForm && form.Visible)
                         {
+                            if (WhileTrialDialogIsOpen != null)
+                            {
+                                WhileTrialDialogIsOpen();
+                            }
+
                             Label title = Field<Label>(form, "TitleLabel");
                             Label tips = Field<Label>(form, "TipsLabel");
                             TrialDialogs.Add(new[] { title.Text, tips.Text, (tips.Top == title.Top).ToString(), (Field<PictureBox>(form, "QRCodePicBox").Image != null).ToString() });
