@@ -10,30 +10,23 @@ namespace Rain
     {
         public const string EllipsisStr = "...";
 
-        private static readonly Regex NumberedName = new Regex(@"^(.*)\((\d+)\)$");
+        private static readonly Regex NumberedName = new Regex(@"^(.*)\(\d+\)$");
 
         /// <summary>
-        /// A name split into its base and the number of its "(n)" suffix, 0 when it has none.
+        /// A name without its "(n)" numbering suffix.
         /// </summary>
         public class NameString
         {
             public string Base { get; set; }
-
-            public int Number { get; set; }
         }
 
         /// <summary>
-        /// Splits a trailing numbering suffix off a name: "Math(2)" gives "Math" and 2.
+        /// Splits a trailing numbering suffix off a name: "Math(2)" gives the base "Math".
         /// </summary>
         public static NameString CalcNameString(string name)
         {
             Match match = NumberedName.Match(name);
-            if (match.Success)
-            {
-                return new NameString { Base = match.Groups[1].Value, Number = int.Parse(match.Groups[2].Value) };
-            }
-
-            return new NameString { Base = name, Number = 0 };
+            return new NameString { Base = match.Success ? match.Groups[1].Value : name };
         }
 
         /// <summary>
