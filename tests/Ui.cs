@@ -123,19 +123,6 @@ namespace Tests
             }
         }
 
-        /// <summary>
-        /// Pumps messages for a while, for work that must be seen not to happen.
-        /// </summary>
-        public static void Pump(int milliseconds)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (watch.ElapsedMilliseconds < milliseconds)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-        }
-
         public static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
