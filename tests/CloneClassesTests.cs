@@ -187,6 +187,7 @@ namespace Tests
             this.server.GrantCloneClasses(null);
             CloneRecord record = new CloneRecord { UserID = "teacher", EnvIndex = 1, ClassroomID = "math-a", CloneClassroomIDs = new List<string> { "math-c", "physics-2" } };
             this.Open("math-a", new CloneData { UserID = "teacher", EnvIndex = 1, CloneRecords = new List<CloneRecord> { record } });
+            Assert.AreEqual("2 extra classes", this.Control<Label>("lblSelectedClassCount").Text);
             TreeView tree = this.OpenTree();
 
             Assert.IsTrue(Node(tree, "Mathematics", "Class C").Checked);

@@ -704,6 +704,8 @@ namespace Rain.Lesson
                                     this.cloneClasses.Add(item);
                                 }
                             }
+
+                            this.ResetSelectedClassCountLabel();
                         }
                     }
 
@@ -875,7 +877,13 @@ namespace Rain.Lesson
                                         {
                                             using (MemoryStream stream = new MemoryStream(buff))
                                             {
-                                                img = new Bitmap(stream);
+                                                // A copy, so that the image does not depend on
+                                                // the stream once it is closed.
+                                                using (Bitmap loaded = new Bitmap(stream))
+                                                {
+                                                    img = new Bitmap(loaded);
+                                                }
+
                                                 course.UniversityLogoImage = img;
                                                 cache[course.University_Logo] = img;
                                             }
@@ -890,6 +898,8 @@ namespace Rain.Lesson
                                         {
                                             try
                                             {
+                                                this.ResetCourseBoxDropDownWidth();
+
                                                 // The combo box is redrawn only when the new logo
                                                 // can be on screen: the list is open, or this course
                                                 // is the selected one.
@@ -1191,11 +1201,14 @@ namespace Rain.Lesson
                         e.DrawBackground();
                         if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
                         {
-                            e.Graphics.DrawString(displayStr, courseBox.Font, new SolidBrush(Color.White), e.Bounds);
+                            e.Graphics.DrawString(displayStr, courseBox.Font, Brushes.White, e.Bounds);
                         }
                         else
                         {
-                            e.Graphics.DrawString(displayStr, courseBox.Font, new SolidBrush(courseBox.ForeColor), e.Bounds);
+                            using (SolidBrush brush = new SolidBrush(courseBox.ForeColor))
+                            {
+                                e.Graphics.DrawString(displayStr, courseBox.Font, brush, e.Bounds);
+                            }
                         }
 
                         if (item.Is_Pro)
@@ -1264,6 +1277,8 @@ namespace Rain.Lesson
                         }
                     }
 
+                    graphics.Dispose();
+
                     // The 10 px padding is used when there is no scroll bar. Otherwise
                     // MAXCHARCOUNTOFDISPLAYNAME (25) pixels leave room for one.
                     var wid = (int)Math.Ceiling(maxlen) + (this.courseBox.IntegralHeight || this.courseBox.Items.Count <= this.courseBox.MaxDropDownItems ? 10 : (int)MAXCHARCOUNTOFDISPLAYNAME);
@@ -1300,11 +1315,14 @@ namespace Rain.Lesson
                         e.DrawBackground();
                         if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
                         {
-                            e.Graphics.DrawString(displayStr, courseBox.Font, new SolidBrush(Color.White), e.Bounds);
+                            e.Graphics.DrawString(displayStr, courseBox.Font, Brushes.White, e.Bounds);
                         }
                         else
                         {
-                            e.Graphics.DrawString(displayStr, courseBox.Font, new SolidBrush(classroomBox.ForeColor), e.Bounds);
+                            using (SolidBrush brush = new SolidBrush(classroomBox.ForeColor))
+                            {
+                                e.Graphics.DrawString(displayStr, courseBox.Font, brush, e.Bounds);
+                            }
                         }
                     }
                 }
@@ -1321,7 +1339,10 @@ namespace Rain.Lesson
             {
                 if (this.classroomBox.Items.Count > 0)
                 {
-                    RainForms.Utils.ResetComboBoxDropDownWidth(this.classroomBox, this.CreateGraphics());
+                    using (Graphics graphics = this.CreateGraphics())
+                    {
+                        RainForms.Utils.ResetComboBoxDropDownWidth(this.classroomBox, graphics);
+                    }
                 }
                 else
                 {
@@ -1336,14 +1357,19 @@ namespace Rain.Lesson
 
         private void ClassroomList_Paint(object sender, PaintEventArgs e)
         {
-            e.Graphics.DrawRectangle(new Pen(Color.FromArgb(255, 99, 158, 244), 1), 0, 0, this.Width - 1, this.Height - 1);
+            using (Pen pen = new Pen(Color.FromArgb(255, 99, 158, 244), 1))
+            {
+                e.Graphics.DrawRectangle(pen, 0, 0, this.Width - 1, this.Height - 1);
+            }
         }
 
         private void TBBackPanel_Paint(object sender, PaintEventArgs e)
         {
             Panel panel = sender as Panel;
-            Pen p = new Pen(Color.FromArgb(255, 171, 173, 173), 1);
-            e.Graphics.DrawRectangle(p, 0, 0, panel.Width - 1, panel.Height - 1);
+            using (Pen p = new Pen(Color.FromArgb(255, 171, 173, 173), 1))
+            {
+                e.Graphics.DrawRectangle(p, 0, 0, panel.Width - 1, panel.Height - 1);
+            }
         }
 
         private void cancelBtn_MouseEnter(object sender, EventArgs e)
@@ -1388,13 +1414,19 @@ namespace Rain.Lesson
 
             if (panel != null)
             {
-                e.Graphics.DrawRectangle(new Pen(Color.FromArgb(200, 200, 200), 1), 0, 0, panel.Width - 1, panel.Height - 1);
+                using (Pen pen = new Pen(Color.FromArgb(200, 200, 200), 1))
+                {
+                    e.Graphics.DrawRectangle(pen, 0, 0, panel.Width - 1, panel.Height - 1);
+                }
             }
         }
 
         private void CloneHelpPanel_Paint(object sender, PaintEventArgs e)
         {
-            e.Graphics.DrawRectangle(new Pen(Color.FromArgb(255, 200, 200, 200), 1), 0, 0, this.CloneHelpPanel.Width - 1, this.CloneHelpPanel.Height - 1);
+            using (Pen pen = new Pen(Color.FromArgb(255, 200, 200, 200), 1))
+            {
+                e.Graphics.DrawRectangle(pen, 0, 0, this.CloneHelpPanel.Width - 1, this.CloneHelpPanel.Height - 1);
+            }
         }
         #endregion
 

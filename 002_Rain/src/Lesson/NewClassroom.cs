@@ -150,6 +150,9 @@ namespace Rain.Lesson
             }
             else
             {
+                // The name is read here, on the UI thread, before the worker starts.
+                string classroomName = classNameTb.Text;
+
                 // The request runs off the UI thread so the panel stays responsive; as a
                 // background thread it does not keep the process alive at exit.
                 new Thread(new ThreadStart(() =>
@@ -158,8 +161,6 @@ namespace Rain.Lesson
                     {
                         CallRet postRet = null;
 
-                        // This reads the text box from the worker thread.
-                        string classroomName = classNameTb.Text;
                         // With no handler attached postRet stays null, and reading postRet.OK
                         // below throws, which ends in the general communication error message.
                         if (RequestNewClassroomAction != null)
@@ -244,16 +245,20 @@ namespace Rain.Lesson
         {
             // The width and height minus one keep the 1-pixel border inside the client area; a
             // 200-pixel-wide control draws from x 0 to 199.
-            e.Graphics.DrawRectangle(new System.Drawing.Pen(System.Drawing.Color.FromArgb(255, 99, 158, 244), 1), 0, 0, this.Width - 1, this.Height - 1);
+            using (System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Color.FromArgb(255, 99, 158, 244), 1))
+            {
+                e.Graphics.DrawRectangle(pen, 0, 0, this.Width - 1, this.Height - 1);
+            }
         }
         #region Rectangle Control
 
         private void TBBackPanel_Paint(object sender, PaintEventArgs e)
         {
             Panel ctrl = sender as Panel;
-            System.Drawing.Pen chatPen = new System.Drawing.Pen(Color.FromArgb(255, 171, 173, 173), 1);
-
-            e.Graphics.DrawRectangle(chatPen, 0, 0, ctrl.Width - 1, ctrl.Height - 1);
+            using (System.Drawing.Pen chatPen = new System.Drawing.Pen(Color.FromArgb(255, 171, 173, 173), 1))
+            {
+                e.Graphics.DrawRectangle(chatPen, 0, 0, ctrl.Width - 1, ctrl.Height - 1);
+            }
         }
         #endregion
 

@@ -290,12 +290,12 @@ namespace Rain.Lesson
 
         private void AddCourseAndClassroom()
         {
+            string courseName = this.courseNameTb.Text;
+            string classroomName = this.classNameTb.Text;
             new Thread(() =>
             {
                 try
                 {
-                    string courseName = this.courseNameTb.Text;
-                    string classroomName = this.classNameTb.Text;
                     Rain.Data.CallRet postRet = null;
                     if (this.RequestNewCourseAction != null)
                     {
@@ -370,11 +370,11 @@ namespace Rain.Lesson
 
         private void AddClassroomOnly()
         {
+            string classroomName = this.classNameTb.Text;
             new Thread(() =>
             {
                 try
                 {
-                    string classroomName = this.classNameTb.Text;
                     Rain.Data.CallRet postRet = null;
                     if (this.RequestNewClassroomAction != null)
                     {
@@ -552,14 +552,19 @@ namespace Rain.Lesson
         private void NewCourse_Paint(object sender, PaintEventArgs e)
         {
             // Width - 1 and Height - 1 keep the 1-pixel border inside the client area.
-            e.Graphics.DrawRectangle(new Pen(Color.FromArgb(0xff, 0x63, 0x9e, 0xf4), 1f), 0, 0, this.Width - 1, this.Height - 1);
+            using (Pen pen = new Pen(Color.FromArgb(0xff, 0x63, 0x9e, 0xf4), 1f))
+            {
+                e.Graphics.DrawRectangle(pen, 0, 0, this.Width - 1, this.Height - 1);
+            }
         }
 
         private void TBBackPanel_Paint(object sender, PaintEventArgs e)
         {
             Panel panel = sender as Panel;
-            Pen pen = new Pen(Color.FromArgb(0xff, 0xab, 0xad, 0xad), 1f);
-            e.Graphics.DrawRectangle(pen, 0, 0, panel.Width - 1, panel.Height - 1);
+            using (Pen pen = new Pen(Color.FromArgb(0xff, 0xab, 0xad, 0xad), 1f))
+            {
+                e.Graphics.DrawRectangle(pen, 0, 0, panel.Width - 1, panel.Height - 1);
+            }
         }
 
         private void GoBackBtn_MouseEnter(object sender, EventArgs e)

@@ -87,7 +87,10 @@ namespace Rain.Lesson
 
         private void NullCourseTip_Paint(object sender, PaintEventArgs e)
         {
-            e.Graphics.DrawRectangle(new System.Drawing.Pen(System.Drawing.Color.FromArgb(255, 99, 158, 244), 1), 0, 0, this.Width - 1, this.Height - 1);
+            using (System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Color.FromArgb(255, 99, 158, 244), 1))
+            {
+                e.Graphics.DrawRectangle(pen, 0, 0, this.Width - 1, this.Height - 1);
+            }
         }
 
         private void cancelBtn_MouseEnter(object sender, EventArgs e)
