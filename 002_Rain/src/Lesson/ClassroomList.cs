@@ -452,12 +452,12 @@ namespace Rain.Lesson
                                 if (this.myCourse != null && this.myCourse.Courses != null)
                                 {
                                     // An empty course list hands over to another page through
-                                    // ContentAction(3) instead of showing empty boxes.
+                                    // ContentAction(WELCOME_PAGE) instead of showing empty boxes.
                                     if (this.myCourse.Courses.Count == 0)
                                     {
                                         if (form.ContentAction != null)
                                         {
-                                            form.ContentAction(3, null);
+                                            form.ContentAction(ClassroomChooser.WELCOME_PAGE, null);
                                         }
 
                                         form.RefreshingUI = false;
@@ -1167,7 +1167,7 @@ namespace Rain.Lesson
         {
             if (form.ContentAction != null)
             {
-                form.ContentAction(1, myCourse);
+                form.ContentAction(ClassroomChooser.NEW_COURSE, myCourse);
             }
         }
 
@@ -1175,7 +1175,7 @@ namespace Rain.Lesson
         {
             if (form.ContentAction != null)
             {
-                form.ContentAction(1, courseBox.SelectedItem);
+                form.ContentAction(ClassroomChooser.NEW_COURSE, courseBox.SelectedItem);
             }
         }
 

@@ -203,7 +203,7 @@ namespace Rain.Lesson
                                         {
                                             // Passing the updated course hands it back to the
                                             // chooser; Goback_Click passes null instead.
-                                            form.ContentAction.Invoke(0, course);
+                                            form.ContentAction.Invoke(ClassroomChooser.CLASSROOM_LIST, course);
                                         }
                                     }
                                     else if (ret.code == 403)
@@ -237,7 +237,7 @@ namespace Rain.Lesson
         {
             if (form.ContentAction != null)
             {
-                form.ContentAction.Invoke(0, null);
+                form.ContentAction.Invoke(ClassroomChooser.CLASSROOM_LIST, null);
             }
         }
 

@@ -337,9 +337,10 @@ namespace Rain.Lesson
                                     courseid.Classrooms.Add(classroom);
                                     if (this.form.ContentAction != null)
                                     {
-                                        // ContentAction(0, course) passes the created item to the
-                                        // chooser. Goback_Click sends null through the same call.
-                                        this.form.ContentAction(0, courseid);
+                                        // ContentAction(CLASSROOM_LIST, course) passes the
+                                        // created item to the chooser. Goback_Click sends null
+                                        // through the same call.
+                                        this.form.ContentAction(ClassroomChooser.CLASSROOM_LIST, courseid);
                                     }
                                 }
                                 else
@@ -417,7 +418,7 @@ namespace Rain.Lesson
                                     this.course.CurrentClassroom = classroom;
                                     if (this.form.ContentAction != null)
                                     {
-                                        this.form.ContentAction(0, this.course);
+                                        this.form.ContentAction(ClassroomChooser.CLASSROOM_LIST, this.course);
                                     }
                                 }
                                 else
@@ -545,7 +546,7 @@ namespace Rain.Lesson
         {
             if (this.form.ContentAction != null)
             {
-                this.form.ContentAction(0, null);
+                this.form.ContentAction(ClassroomChooser.CLASSROOM_LIST, null);
             }
         }
 
