@@ -157,7 +157,7 @@ namespace Rain {
 
         }
 
-        private void HelpForm_Load(object sender, EventArgs e) {
+        private void PotTrialForm_Load(object sender, EventArgs e) {
             ApplyResources();
 
             // Subscribed after the first apply. The handler is removed in FormClosed so the static
@@ -166,7 +166,7 @@ namespace Rain {
 
         }
 
-        private void HelpForm_FormClosed(object sender, FormClosedEventArgs e) {
+        private void PotTrialForm_FormClosed(object sender, FormClosedEventArgs e) {
             ResourcesManager.CultureChanged -= ResourcesManager_CultureChanged;
         }
 
@@ -174,7 +174,7 @@ namespace Rain {
             ApplyResources();
         }
 
-        private void HelpForm_FormClosing(object sender, FormClosingEventArgs e) {
+        private void PotTrialForm_FormClosing(object sender, FormClosingEventArgs e) {
 
             // Aborts a still-running background thread so it doesn't outlive the dialog.
             if (_threadUpdateHelpCenter != null && _threadUpdateHelpCenter.IsAlive) {
@@ -279,9 +279,9 @@ namespace Rain {
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.HelpForm_FormClosing);
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.HelpForm_FormClosed);
-            this.Load += new System.EventHandler(this.HelpForm_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.PotTrialForm_FormClosing);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.PotTrialForm_FormClosed);
+            this.Load += new System.EventHandler(this.PotTrialForm_Load);
             this.MainPanel.ResumeLayout(false);
             this.MainPanel.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.QRCodePicBox)).EndInit();

@@ -19,7 +19,7 @@ namespace Rain.Lesson
 {
     public partial class ClassroomList : UserControl, IDataSource
     {
-        private const int MAXCHARCOUNTOFDISPLAYNAME = 25;
+        private const int SCROLLBARSPACE = 25;
         #region Private Fields
 
         private ClassroomChooser form;
@@ -656,10 +656,10 @@ namespace Rain.Lesson
                     {
                         bool hasPermission = false;
 
-                        var permusageRet = CheckPermissionAction(classroomID);
-                        if (permusageRet != null && permusageRet.OK)
+                        var permissionRet = CheckPermissionAction(classroomID);
+                        if (permissionRet != null && permissionRet.OK)
                         {
-                            JObject obj = JObject.Parse(permusageRet.Response);
+                            JObject obj = JObject.Parse(permissionRet.Response);
 
                             int status = Convert.ToInt32(obj["Status"]);
                             obj = JObject.Parse(obj["Data"].ToString());
@@ -1280,8 +1280,8 @@ namespace Rain.Lesson
                     graphics.Dispose();
 
                     // The 10 px padding is used when there is no scroll bar. Otherwise
-                    // MAXCHARCOUNTOFDISPLAYNAME (25) pixels leave room for one.
-                    var wid = (int)Math.Ceiling(maxlen) + (this.courseBox.IntegralHeight || this.courseBox.Items.Count <= this.courseBox.MaxDropDownItems ? 10 : (int)MAXCHARCOUNTOFDISPLAYNAME);
+                    // SCROLLBARSPACE (25) pixels leave room for one.
+                    var wid = (int)Math.Ceiling(maxlen) + (this.courseBox.IntegralHeight || this.courseBox.Items.Count <= this.courseBox.MaxDropDownItems ? 10 : SCROLLBARSPACE);
                     if (this.courseBox.Width > wid)
                     {
                         wid = this.courseBox.Width;
@@ -1441,10 +1441,10 @@ namespace Rain.Lesson
         {
             bool hasPermission = false;
 
-            var permusageRet = CheckPermissionAction(classroomID);
-            if (permusageRet != null && permusageRet.OK)
+            var permissionRet = CheckPermissionAction(classroomID);
+            if (permissionRet != null && permissionRet.OK)
             {
-                JObject obj = JObject.Parse(permusageRet.Response);
+                JObject obj = JObject.Parse(permissionRet.Response);
 
                 int status = Convert.ToInt32(obj["Status"]);
                 obj = JObject.Parse(obj["Data"].ToString());

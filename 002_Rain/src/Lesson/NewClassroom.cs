@@ -187,7 +187,7 @@ namespace Rain.Lesson
                                     JsonConvert.PopulateObject(postRet.Response, ret);
                                     if (ret.OK)
                                     {
-                                        _Classroom newClaassroom = new _Classroom(ret.data.Id, classroomName);
+                                        _Classroom newClassroom = new _Classroom(ret.data.Id, classroomName);
 
                                         // 增加显示新创建的教室
                                         if (course.Classrooms == null)
@@ -195,9 +195,9 @@ namespace Rain.Lesson
                                             course.Classrooms = new System.Collections.Generic.List<_Classroom>();
                                         }
 
-                                        course.Classrooms.Add(newClaassroom);
+                                        course.Classrooms.Add(newClassroom);
 
-                                        course.CurrentClassroom = newClaassroom;
+                                        course.CurrentClassroom = newClassroom;
 
                                         if (form.ContentAction != null)
                                         {
@@ -255,14 +255,14 @@ namespace Rain.Lesson
         private void TBBackPanel_Paint(object sender, PaintEventArgs e)
         {
             Panel ctrl = sender as Panel;
-            using (System.Drawing.Pen chatPen = new System.Drawing.Pen(Color.FromArgb(255, 171, 173, 173), 1))
+            using (System.Drawing.Pen pen = new System.Drawing.Pen(Color.FromArgb(255, 171, 173, 173), 1))
             {
-                e.Graphics.DrawRectangle(chatPen, 0, 0, ctrl.Width - 1, ctrl.Height - 1);
+                e.Graphics.DrawRectangle(pen, 0, 0, ctrl.Width - 1, ctrl.Height - 1);
             }
         }
         #endregion
 
-        #region Move Wind
+        #region Move Window
         private void ControlMouseMove(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)

@@ -242,12 +242,12 @@ namespace Rain.Lesson
                 this.courseNameTb.Enabled = true;
                 if ((source != null) && (source is _MyCourse))
                 {
-                    _MyCourse source2 = source as _MyCourse;
-                    if (((source2 != null) && (source2.Courses != null)) && (source2.Courses.Count > 0))
+                    _MyCourse myCourse = source as _MyCourse;
+                    if (((myCourse != null) && (myCourse.Courses != null)) && (myCourse.Courses.Count > 0))
                     {
                         try
                         {
-                            foreach (_Course course in source2.Courses)
+                            foreach (_Course course in myCourse.Courses)
                             {
                                 try
                                 {
@@ -331,16 +331,16 @@ namespace Rain.Lesson
                                     // The course is rebuilt locally from the returned ids, with
                                     // the new classroom as its only classroom, and handed to the
                                     // chooser.
-                                    _Course courseid = new _Course(ret.data.CourseId, courseName);
+                                    _Course newCourse = new _Course(ret.data.CourseId, courseName);
                                     _Classroom classroom = new _Classroom(ret.data.Id, classroomName);
-                                    courseid.Classrooms = new List<_Classroom>();
-                                    courseid.Classrooms.Add(classroom);
+                                    newCourse.Classrooms = new List<_Classroom>();
+                                    newCourse.Classrooms.Add(classroom);
                                     if (this.form.ContentAction != null)
                                     {
                                         // ContentAction(CLASSROOM_LIST, course) passes the
                                         // created item to the chooser. Goback_Click sends null
                                         // through the same call.
-                                        this.form.ContentAction(ClassroomChooser.CLASSROOM_LIST, courseid);
+                                        this.form.ContentAction(ClassroomChooser.CLASSROOM_LIST, newCourse);
                                     }
                                 }
                                 else
