@@ -1105,7 +1105,7 @@ namespace Rain.Lesson
             {
                 if (source != null && source is _Course)
                 {
-                    SetCourseData((source as _Course));
+                    SetCourseData(source as _Course);
                 }
                 else if (this.myCourse == null || this.myCourse.Courses == null || this.myCourse.Courses.Count == 0)
                 {
@@ -1544,9 +1544,7 @@ namespace Rain.Lesson
                 var courseNode = this.CloneClassTreeView.Nodes.Add(curCourse.Name);
                 courseNode.Tag = curCourse.Name;
 
-                int n;
-
-                n = 0;
+                int n = 0;
                 TreeNode curClassNode = null;
                 for (int i = 0; i < curCourse.Classrooms.Count; i++)
                 {
@@ -1708,7 +1706,7 @@ namespace Rain.Lesson
                         {
                             // A course whose only classroom is the current one cannot be
                             // unchecked, because that child is locked.
-                            if ((e.Node.Nodes.Count == 1 && e.Node.Nodes[0] == _disabledNode))
+                            if (e.Node.Nodes.Count == 1 && e.Node.Nodes[0] == _disabledNode)
                             {
                                 e.Cancel = true;
                             }
