@@ -12,7 +12,7 @@ using Stubs;
 namespace Tests
 {
     /// <summary>
-    /// The chooser's course list, starting a lesson, and the window (C1, C2, C10).
+    /// The chooser's course list, starting a lesson, and the window.
     /// </summary>
     [TestFixture]
     public class ClassroomChooserTests

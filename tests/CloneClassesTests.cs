@@ -9,7 +9,7 @@ using Stubs;
 namespace Tests
 {
     /// <summary>
-    /// Extra classes and the trial dialog (C7, C8).
+    /// Extra classes and the trial dialog.
     /// </summary>
     [TestFixture]
     public class CloneClassesTests

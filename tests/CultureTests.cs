@@ -8,7 +8,7 @@ using Stubs;
 namespace Tests
 {
     /// <summary>
-    /// Switching the dialogs' language while they are open (C9).
+    /// Switching the dialogs' language while they are open.
     /// </summary>
     [TestFixture]
     public class CultureTests

@@ -7,7 +7,7 @@ using Stubs;
 namespace Tests
 {
     /// <summary>
-    /// Creating courses and classrooms, and the welcome page (C3, C4, C5, C6).
+    /// Creating courses and classrooms, and the welcome page.
     /// </summary>
     [TestFixture]
     public class NewPagesTests
