@@ -1459,9 +1459,9 @@ namespace Rain.Lesson
 
                         if (!string.IsNullOrEmpty(noPermissionMessage))
                         {
-                            // A line break is put in front so ShowNoBoradPermissionMsg finds an
+                            // A line break is put in front so ShowNoPermissionMsg finds an
                             // empty title before it and shows the whole message as the tip text.
-                            this.ShowNoBoradPermissionMsg("\r\n" + noPermissionMessage);// 第一行是标题；标题段后面空一行再是正文；这里也向后空一行；
+                            this.ShowNoPermissionMsg("\r\n" + noPermissionMessage);// 第一行是标题；标题段后面空一行再是正文；这里也向后空一行；
                         }
                     }
                     else
@@ -2007,7 +2007,7 @@ namespace Rain.Lesson
         /// message is the title. With nothing after the CRLF the tip is empty. An empty message
         /// shows nothing.
         /// </summary>
-        private void ShowNoBoradPermissionMsg(string noPermissionMessage)
+        private void ShowNoPermissionMsg(string noPermissionMessage)
         {
             string title = null;
             string tips = null;
