@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using Newtonsoft.Json;
 using NUnit.Framework;
 using Rain.Data;
 using Rain.Lesson;
@@ -143,6 +144,23 @@ namespace Tests
 
             Assert.AreEqual("Mathematics", this.Selected("courseBox"));
             Assert.AreEqual("Class D", this.Selected("classroomBox"));
+        }
+
+        [Test]
+        public void TheHostsNewClassroomPageOpenedBeforeTheListSelectsItsCourseOnce()
+        {
+            this.server = new ClassroomServer(Ui.Data("courses.json"));
+            this.chooser = Ui.Open(this.server);
+            CoursesRet courses = JsonConvert.DeserializeObject<CoursesRet>(this.server.RequestClassroomList().Response);
+            this.chooser.ContentAction(ClassroomChooser.NEW_CLASSROOM, courses.data.Courses.Find(course => course.ID == "empty"));
+            this.chooser.Show();
+            this.Type(ClassroomChooser.NEW_CLASSROOM, "classNameTb", "Room 1");
+            Ui.Click(this.On<Button>(ClassroomChooser.NEW_CLASSROOM, "okBtn"));
+            Ui.WaitFor(() => this.ListBox("classroomBox").Items.Count > 0, "the course list");
+
+            Assert.AreEqual("Empty course", this.Selected("courseBox"));
+            Assert.AreEqual("Room 1", this.Selected("classroomBox"));
+            Assert.AreEqual(3, this.ListBox("courseBox").Items.Count);
         }
 
         [Test]

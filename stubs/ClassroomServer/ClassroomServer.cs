@@ -111,8 +111,9 @@ namespace Stubs
         }
 
         /// <summary>
-        /// Adds a classroom in front of the course's others, and the course remembers it. A pro
-        /// course's classrooms are managed by its school, so adding one is forbidden.
+        /// Adds a classroom in front of the course's others, and the course remembers it and is
+        /// listed first. A pro course's classrooms are managed by its school, so adding one is
+        /// forbidden.
         /// </summary>
         public CallRet RequestNewClassroom(string courseID, string className)
         {
@@ -137,6 +138,8 @@ namespace Stubs
             _Classroom classroom = new _Classroom(NewID(), className);
             course.Classrooms.Insert(0, classroom);
             course.CurrentClassroom = classroom;
+            this.myCourse.Courses.Remove(course);
+            this.myCourse.Courses.Insert(0, course);
             return Answer(0, null, new { Id = classroom.ID, CourseId = course.ID });
         }
 
